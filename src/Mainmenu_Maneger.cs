@@ -269,6 +269,8 @@ public class Mainmenu_Maneger : MonoBehaviour
             carsandcars[1].SetActive(false);
             carsandcars[2].SetActive(false);
             carsandcars[3].SetActive(false);
+            enginepower.text = "7000 rpm";
+            speed.text = "210 KMH";
 
         }
         if (i == 1)
@@ -277,6 +279,8 @@ public class Mainmenu_Maneger : MonoBehaviour
             carsandcars[0].SetActive(false);
             carsandcars[2].SetActive(false);
             carsandcars[3].SetActive(false);
+            enginepower.text = "8000 rpm";
+            speed.text = "230 KMH";
             if (PlayerPrefs.GetInt("buycar", 0) == 1)
             {
                 buycarbutton.SetActive(false);
@@ -292,6 +296,8 @@ public class Mainmenu_Maneger : MonoBehaviour
             carsandcars[0].SetActive(false);
             carsandcars[1].SetActive(false);
             carsandcars[3].SetActive(false);
+            enginepower.text = "9000 rpm";
+            speed.text = "260 KMH";
             if (PlayerPrefs.GetInt("buycar2", 1) == 2)
             {
                 buycarbutton.SetActive(false);
@@ -307,6 +313,8 @@ public class Mainmenu_Maneger : MonoBehaviour
             carsandcars[0].SetActive(false);
             carsandcars[1].SetActive(false);
             carsandcars[2].SetActive(false);
+            enginepower.text = "9000 rpm";
+            speed.text = "320 KMH";
             if (PlayerPrefs.GetInt("buycar3", 2) == 3)
             {
                 buycarbutton.SetActive(false);

@@ -138,6 +138,7 @@ public class JobTests
         Assert.False(menu.buycarbutton.activeSelf || menu.getincars.activeSelf);
         Assert.True(menu.carlockedbutton.activeInHierarchy);
         Assert.Equal(3, PlayerPrefs.GetInt("carsingame"));
+        Assert.Equal("320 KMH", menu.speed.text);
         Run("nextcarbutton");
         AssertShown(menu.carsandcars, 0);
         Assert.Equal("210 KMH", menu.speed.text);
